@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using TC65Conf.Common;
+using Common;
 using System.Windows.Forms;
 using System.IO;
 using System.Text;

@@ -62,7 +62,10 @@ namespace TC65Conf
             grParams.AutoGenerateColumns = false;
             grMeters.AutoGenerateColumns = false;
             grTasks.DataMember = "t_task";
+            // Mono makes the detail binding from the current task row, so one stands while it is made
+            ds.Tables[0].Rows.Add(0, 0, 0, 0, 0, 0, DateTime.Now);
             grParams.DataMember = "t_task.master-detail";
+            ds.Tables[0].Clear();
             grMeters.DataMember = "t_meters";
             activeGrd = grTasks;
             this.WindowState = Config.Instance.wState;
