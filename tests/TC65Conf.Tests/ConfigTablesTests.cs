@@ -15,7 +15,7 @@ namespace TC65Conf.Tests
                 .Select(r => string.Join("|", r.ItemArray.Select(v => v.ToString()))).ToArray();
         }
 
-        static void NewTask(App app, int typeIndex)
+        internal static void NewTask(App app, int typeIndex)
         {
             Ui.Answer<FTask>(f =>
             {
@@ -26,7 +26,7 @@ namespace TC65Conf.Tests
             app.Click("btNew");
         }
 
-        static void NewMeter(App app, string sn, int type, int port)
+        internal static void NewMeter(App app, string sn, int type, int port)
         {
             Ui.Answer<FMeter>(f =>
             {
@@ -41,7 +41,7 @@ namespace TC65Conf.Tests
             app.Click("btNew");
         }
 
-        static void NewParam(App app, string caption, string value)
+        internal static void NewParam(App app, string caption, string value)
         {
             Ui.Answer<FTaskParam>(f =>
             {
@@ -54,16 +54,22 @@ namespace TC65Conf.Tests
             app.Click("btNew");
         }
 
-        [Fact]
-        public void NewTaskLandsInTableAndTheGeneralRowCannotBeEdited()
+        /// <summary>An empty configuration loaded from disk: only the general (type 0) task.</summary>
+        internal static void LoadEmpty(App app)
         {
             string dir = App.TempDir();
             foreach (string t in new[] { "t_task", "t_taskParam", "t_meters" })
                 File.WriteAllBytes(Path.Combine(dir, t), new byte[0]);
+            app.ChooseFolder(dir);
+            app.Click("btLoad");
+        }
+
+        [Fact]
+        public void NewTaskLandsInTableAndTheGeneralRowCannotBeEdited()
+        {
             using (var app = new App())
             {
-                app.ChooseFolder(dir);
-                app.Click("btLoad");
+                LoadEmpty(app);
                 NewTask(app, 2);
 
                 var tasks = app.Data.Tables["t_task"];

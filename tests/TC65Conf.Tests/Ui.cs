@@ -127,15 +127,20 @@ namespace TC65Conf.Tests
                     f.VisibleChanged -= hidden;
                 };
                 f.VisibleChanged += hidden;
-                try
+                // Posted, not run in the tick: a timer does not tick again while its handler runs,
+                // and an answer may open a dialog of its own.
+                f.BeginInvoke(new Action(() =>
                 {
-                    act(f);
-                }
-                catch (Exception e)
-                {
-                    answerError = e;
-                    f.DialogResult = DialogResult.Cancel;
-                }
+                    try
+                    {
+                        act(f);
+                    }
+                    catch (Exception e)
+                    {
+                        answerError = e;
+                        f.DialogResult = DialogResult.Cancel;
+                    }
+                }));
             }
         }
 
