@@ -59,7 +59,7 @@ namespace Common
             port.BaudRate = boundRate;
             port.PortName = "COM" + portNum;
             // 8 data bits, no parity, one stop bit, no handshake; DTR and RTS are held high.
-            port.ReceivedBytesThreshold = 1;
+            // ReceivedBytesThreshold keeps its default of 1: Mono throws on setting it.
             port.WriteTimeout = this.wtm;
             port.ReadTimeout = this.rtm;
             port.DtrEnable = true;
