@@ -30,8 +30,7 @@ namespace TC65Conf.Tests
             File.WriteAllText(Path.Combine(midlet, "Meter.jar"), "jar body");
             File.WriteAllText(Path.Combine(midlet, "Meter.jad"), "MIDlet-Name: Meter\r\n");
             Config.Instance.initDir = midlet;
-            // The module's buttons are on the second tab.
-            Ui.Run(() => app.Field<TabControl>("TC").SelectedIndex = 1);
+            app.ShowModuleTab();
         }
 
         public void Dispose()
@@ -299,7 +298,7 @@ namespace TC65Conf.Tests
         {
             using (var app = new App(new sDevice { devName = "com", conType = 0, comName = "COM7", tm = 1000 }))
             {
-                Ui.Run(() => app.Field<TabControl>("TC").SelectedIndex = 1);
+                app.ShowModuleTab();
                 app.Click("btSync");
                 Assert.Contains("Ошибка открытия соединения", app.Log);
             }

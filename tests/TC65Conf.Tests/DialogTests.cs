@@ -116,6 +116,25 @@ namespace TC65Conf.Tests
         }
 
         [Fact]
+        public void MidletFolderIsChosenByItsJar()
+        {
+            string dir = App.TempDir();
+            File.WriteAllText(Path.Combine(dir, "Meter.jar"), "jar");
+            using (var app = new App())
+            {
+                Ui.Answer(f => f.GetType().Name == "DialogForm", f =>
+                {
+                    f.Controls.OfType<ComboBox>().Single(c => c.Text == "").Text = Path.Combine(dir, "Meter.jar");
+                    f.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                });
+                app.ShowModuleTab();
+                app.Click("btGetPath");
+                Assert.Equal(dir, Config.Instance.initDir);
+                Assert.Equal(dir, app.Field<TextBox>("edFWPath").Text);
+            }
+        }
+
+        [Fact]
         public void MidletCopiedToDiskWithTheChosenFeatures()
         {
             string midlet = App.TempDir(), target = App.TempDir();

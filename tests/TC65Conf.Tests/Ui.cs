@@ -218,6 +218,12 @@ namespace TC65Conf.Tests
                 .Invoke(Main, new object[] { sender, EventArgs.Empty }));
         }
 
+        /// <summary>The second tab, where the module's buttons are.</summary>
+        public void ShowModuleTab()
+        {
+            Ui.Run(() => Field<TabControl>("TC").SelectedIndex = 1);
+        }
+
         /// <summary>Makes a grid the active one, as entering it does.</summary>
         public void Enter(string grid)
         {
