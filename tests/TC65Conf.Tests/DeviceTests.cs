@@ -223,6 +223,9 @@ namespace TC65Conf.Tests
             Ui.Answer<InputLic>(f =>
             {
                 userCode = Ui.Field<TextBox>(f, "edKey").Text;
+                Ui.AnswerMessageBox(DialogResult.OK);
+                Ui.Click(f, "btPost");
+                Assert.True(f.Visible);
                 Ui.Field<TextBox>(f, "edLic").Text = "  0a1b2c \r\n";
                 Ui.Click(f, "btPost");
             });

@@ -144,7 +144,25 @@ namespace TC65Conf.Tests
             {
                 Config.Instance.initDir = midlet;
                 app.ChooseFolder(target);
-                Ui.Answer<FuturesSelect>(f => Ui.Click(f, "btPost"));
+                Ui.Answer<FuturesSelect>(f =>
+                {
+                    // Nothing ticked is refused, and so is a jar with no jad beside it.
+                    var list = Ui.Field<CheckedListBox>(f, "clbFeatures");
+                    for (int i = 0; i < 4; i++)
+                        list.SetItemChecked(i, false);
+                    Ui.AnswerMessageBox(DialogResult.OK);
+                    Ui.Click(f, "btPost");
+                    Assert.True(f.Visible);
+                    list.SetItemChecked(0, true);
+                    File.Move(Path.Combine(midlet, "Meter.jad"), Path.Combine(midlet, "Meter.txt"));
+                    Ui.AnswerMessageBox(DialogResult.OK);
+                    Ui.Click(f, "btPost");
+                    Assert.True(f.Visible);
+                    File.Move(Path.Combine(midlet, "Meter.txt"), Path.Combine(midlet, "Meter.jad"));
+                    for (int i = 0; i < 4; i++)
+                        list.SetItemChecked(i, true);
+                    Ui.Click(f, "btPost");
+                });
                 Ui.AnswerMessageBox(DialogResult.OK);
                 app.Call("tsmiCopyToDisk_Click");
                 Assert.Equal("jar", File.ReadAllText(Path.Combine(target, "Meter.jar")));

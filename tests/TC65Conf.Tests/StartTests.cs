@@ -1,4 +1,4 @@
-using System.IO;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -10,8 +10,12 @@ namespace TC65Conf.Tests
         [Fact]
         public void MainWindowRestoresDevicesAndLogsTheStart()
         {
-            using (var app = new App(1, App.Tcp("first", 1), App.Tcp("second", 2)))
+            var config = new Config { devid = 1, tabid = 1, wSize = new Size(900, 600) };
+            config.devList.AddRange(new[] { App.Tcp("first", 1), App.Tcp("second", 2) });
+            using (var app = new App(config))
             {
+                Assert.Equal(1, app.Field<TabControl>("TC").SelectedIndex);
+                Assert.Equal(new Size(900, 600), Ui.Run(() => app.Main.Size));
                 var devices = app.Field<ComboBox>("cbDevice");
                 Assert.Equal(new[] { "first", "second" }, Ui.Run(() => devices.Items.Cast<object>().Select(o => o.ToString()).ToArray()));
                 Assert.Equal(1, Ui.Run(() => devices.SelectedIndex));

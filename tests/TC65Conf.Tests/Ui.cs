@@ -167,13 +167,16 @@ namespace TC65Conf.Tests
     {
         public MainF Main;
 
-        public App(params sDevice[] devices) : this(0, devices)
+        public App(params sDevice[] devices) : this(new Config { devList = devices.ToList() })
         {
         }
 
-        public App(int devid, params sDevice[] devices)
+        public App(Config config)
         {
-            WriteConfig(devid, devices);
+            using (var s = File.Create(ConfigPath))
+            {
+                new XmlSerializer(typeof(Config)).Serialize(s, config);
+            }
             Main = Ui.Run(() =>
             {
                 var m = new MainF();
@@ -185,15 +188,6 @@ namespace TC65Conf.Tests
         public static string ConfigPath
         {
             get { return Path.Combine(Application.StartupPath, "TC65Conf.cfg"); }
-        }
-
-        public static void WriteConfig(int devid, params sDevice[] devices)
-        {
-            var cfg = new Config { devid = devid, devList = devices.ToList() };
-            using (var s = File.Create(ConfigPath))
-            {
-                new XmlSerializer(typeof(Config)).Serialize(s, cfg);
-            }
         }
 
         public static sDevice Tcp(string name, int port)
