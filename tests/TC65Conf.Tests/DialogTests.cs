@@ -112,6 +112,21 @@ namespace TC65Conf.Tests
                 byte[] packed = Ui.Run(() => (byte[])typeof(MainF).GetMethod("TableToByteArray", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(app.Main, new object[] { "t_meters" }));
                 Assert.Equal(22, packed.Length);
                 Assert.Equal(new byte[] { 1, 2, 3, 4, 0, 0, 0, 7, 4, 1 }, packed.Take(10).ToArray());
+
+                // A double-click on a meter edits it, starting from what the row holds.
+                Ui.Answer<FMeter>(f =>
+                {
+                    Assert.Equal("16909060", Ui.Field<TextBox>(f, "edSN").Text);
+                    Assert.Equal("RS485", Ui.Field<ComboBox>(f, "cbPort").Text);
+                    Ui.Field<TextBox>(f, "edCallNum").Text = "8";
+                    Ui.Click(f, "btPost");
+                });
+                app.Call("grTasks_CellDoubleClick", app.Field<DataGridView>("grMeters"), new DataGridViewCellEventArgs(0, 0));
+                Assert.Equal(8, app.Data.Tables["t_meters"].Rows[0]["callNum"]);
+
+                Ui.AnswerMessageBox(DialogResult.OK);
+                app.Click("btDelete");
+                Assert.Equal(DataRowState.Deleted, app.Data.Tables["t_meters"].Rows[0].RowState);
             }
         }
 

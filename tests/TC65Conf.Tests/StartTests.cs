@@ -1,4 +1,6 @@
 using System.Drawing;
+using System.IO;
+using System.Text;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -20,6 +22,8 @@ namespace TC65Conf.Tests
                 Assert.Equal(new[] { "first", "second" }, Ui.Run(() => devices.Items.Cast<object>().Select(o => o.ToString()).ToArray()));
                 Assert.Equal(1, Ui.Run(() => devices.SelectedIndex));
                 Assert.Contains("Старт программы", app.Log);
+                string logFile = Path.Combine(MainF.logger.GetLogPath(), MainF.logger.GetLogName());
+                Assert.Contains("Старт программы", File.ReadAllText(logFile, Encoding.GetEncoding(1251)));
             }
         }
     }

@@ -206,10 +206,10 @@ namespace TC65Conf.Tests
         }
 
         /// <summary>Runs one of MainF's own event handlers, as its control would.</summary>
-        public void Call(string handler, object sender = null)
+        public void Call(string handler, object sender = null, EventArgs args = null)
         {
             Ui.Run(() => typeof(MainF).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(Main, new object[] { sender, EventArgs.Empty }));
+                .Invoke(Main, new object[] { sender, args ?? EventArgs.Empty }));
         }
 
         /// <summary>The second tab, where the module's buttons are.</summary>
