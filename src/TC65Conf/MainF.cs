@@ -1126,7 +1126,7 @@ namespace TC65Conf
         /// </summary>
         private void lbLogs_SelectedIndexChanged(object sender, EventArgs e)
         {
-            btReadlog.Enabled = lbLogs.Items.Count > 0;
+            btReadlog.Enabled = lbLogs.SelectedIndex >= 0;
             // удоление
             btLogDelete.Enabled = btReadlog.Enabled;
             logName = "";
@@ -1838,7 +1838,7 @@ namespace TC65Conf
                     }
 
                     //Отмена действий по умолчанию
-                    e.Handled = true;
+                    e.SuppressKeyPress = true;
                 }
             }
         }

@@ -131,13 +131,15 @@ namespace TC65Conf.Tests
             app.Click("btStartTerm");
             Type("AT+GSN\r");
             WaitForLog(Imei);
+            var paste = new KeyEventArgs(Keys.Control | Keys.V);
             Ui.Run(() =>
             {
                 Clipboard.SetText("AT+CCLK?");
                 typeof(MainF).GetMethod("log_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(app.Main, new object[] { null, new KeyEventArgs(Keys.Control | Keys.V) });
+                    .Invoke(app.Main, new object[] { null, paste });
             });
             WaitForLog("+CCLK: ");
+            Assert.True(paste.SuppressKeyPress); // no ^V typed after the pasted text
             app.Click("btStopTerm");
             Assert.Contains("Закрытие терминала", app.Log);
 
@@ -187,6 +189,7 @@ namespace TC65Conf.Tests
             Ui.AnswerMessageBox(DialogResult.OK);
             app.Click("btLogDelete");
             Assert.False(File.Exists(OnDevice("log/a.log")));
+            Assert.False(app.Field<Button>("btLogDelete").Enabled); // nothing is selected now
             Assert.Equal(new[] { "b.log" }, Ui.Run(() => logs.Items.Cast<object>().Select(o => o.ToString()).ToArray()));
         }
 
