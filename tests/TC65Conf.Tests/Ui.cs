@@ -105,7 +105,7 @@ namespace TC65Conf.Tests
                     int i = answers.FindIndex(a => a.Key(f));
                     if (i < 0)
                     {
-                        if (!waiting.ContainsKey(f) || waiting[f] < DateTime.Now.AddMinutes(-1))
+                        if (!waiting.ContainsKey(f))
                             waiting[f] = DateTime.Now;
                         else if (DateTime.Now - waiting[f] > TimeSpan.FromSeconds(10))
                         {
@@ -117,6 +117,7 @@ namespace TC65Conf.Tests
                     }
                     act = answers[i].Value;
                     answers.RemoveAt(i);
+                    waiting.Remove(f);
                 }
                 // A dialog object can be shown again (common dialogs are), and is answered again then.
                 answered.Add(f);
