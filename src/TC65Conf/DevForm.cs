@@ -239,6 +239,8 @@ namespace TC65Conf
                 // in-memory list.
                 Config.Instance.devList.RemoveAt(lbDev.SelectedIndex);
                 refreshDevList();
+                // Mono's Items.Clear raises no SelectedIndexChanged, so Delete is set by the selection here.
+                lbDev_SelectedIndexChanged(sender, e);
             }
         }
 

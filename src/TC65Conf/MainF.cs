@@ -105,6 +105,15 @@ namespace TC65Conf
         /// </summary>
         private void CheckButtons()
         {
+            // Mono's grid misses t_task's resets while the detail binding stands and sets no current
+            // row for rows added to an empty list; binding it again shows t_task's rows with one current.
+            if (grTasks.RowCount != ds.Tables[0].DefaultView.Count || grTasks.CurrentRow == null)
+            {
+                grTasks.DataMember = "";
+                grTasks.DataMember = "t_task";
+            }
+            // Mono raises no RowsAdded for bound rows, so the flag is brought up to date here.
+            grTasks_RowsAdded(null, null);
             btSetConf.Enabled = !emptyTables;
             btSave.Enabled = !emptyTables;
             btShowData.Enabled = false;

@@ -84,6 +84,20 @@ namespace TC65Conf.Tests
         }
 
         [Fact]
+        public void NewTaskOnAnEmptyConfigurationCanBeSavedAndDeletedAgain()
+        {
+            using (var app = new App())
+            {
+                Func<bool> savable = () => Ui.Run(() => app.Field<ToolStripButton>("btSave").Enabled && app.Field<ToolStripButton>("btSetConf").Enabled);
+                NewTask(app, 1);
+                Assert.True(savable());
+                app.Click("btDelete");
+                Assert.Equal(0, Ui.Run(() => app.Field<DataGridView>("grTasks").RowCount));
+                Assert.False(savable());
+            }
+        }
+
+        [Fact]
         public void TablesSavedToFolderLoadBack()
         {
             string dir = App.TempDir();
@@ -105,6 +119,7 @@ namespace TC65Conf.Tests
                 app.Click("btLoad");
                 var after = new[] { "t_task", "t_taskParam", "t_meters" }.Select(t => Rows(app.Data.Tables[t])).ToArray();
                 Assert.Equal(before, after);
+                Assert.Equal(3, Ui.Run(() => app.Field<DataGridView>("grTasks").RowCount));
                 Assert.Contains("Конфигурация успешно прочитана", app.Log);
             }
         }

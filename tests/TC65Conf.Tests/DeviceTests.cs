@@ -67,8 +67,12 @@ namespace TC65Conf.Tests
             File.WriteAllBytes(OnDevice("t_taskParam"), new byte[41]);
             File.WriteAllBytes(OnDevice("t_meters"), new byte[22]);
             app.Click("btGetConf");
+            app.Click("btGetConf");
             Assert.Contains("Конфигурация прочитана успешно", app.Log);
             Assert.Equal(new[] { "0", "1", "2" }, app.Data.Tables["t_task"].Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray());
+            // A second read shows the same rows, with a current one for Edit and Delete.
+            var grid = app.Field<DataGridView>("grTasks");
+            Assert.Equal("0 1 2 0", Ui.Run(() => string.Join(" ", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value)) + " " + grid.CurrentRow.Index));
             Assert.Equal(1, app.Data.Tables["t_meters"].Rows.Count);
         }
 

@@ -42,6 +42,7 @@ namespace TC65Conf.Tests
                     list.SelectedIndex = 1;
                     Ui.AnswerMessageBox(DialogResult.Yes);
                     Ui.Click(f, "btDel");
+                    Assert.False(Ui.Field<Button>(f, "btDel").Enabled);
                     f.Close();
                 });
                 app.Click("btDev");
