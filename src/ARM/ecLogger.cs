@@ -362,7 +362,7 @@ namespace ARM
             {
                 dirs= Directory.GetDirectories(LogDir);
                 foreach (string dir in dirs)
-                    if (string.CompareOrdinal(dir, dateBorder) < 0)
+                    if (string.CompareOrdinal(Path.GetFullPath(dir), dateBorder) < 0)
                         Directory.Delete(dir, true);
             }
             catch { }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -29,6 +30,10 @@ namespace Common
             // Keeps only the host part of "host:port"; an endpoint without a colon makes IndexOf
             // return -1 and Remove throw.
             this.Name = name.Remove(name.IndexOf(':'));
+            // Open reconnects to this peer if the link drops.
+            var peer = (IPEndPoint)client.Client.RemoteEndPoint;
+            ip_adres = peer.Address.ToString();
+            ip_port = peer.Port;
             this.tcpClient = client;
             active = true;
         }
@@ -131,7 +136,7 @@ namespace Common
             {
                 TcpSocket.ReceiveTimeout = rtm;
                 // A size of -1 reads into the whole buffer from index 0, ignoring offset, and
-                // keeps reading while more bytes arrive within each 200 ms pause.
+                // keeps reading while more bytes arrive within each 200 ms pause and the buffer has room.
                 if (size != -1)
                     return TcpSocket.Receive(data, offset, size, SocketFlags.None);
                 var size_read = 0;
@@ -139,7 +144,7 @@ namespace Common
                 {
                     size_read += TcpSocket.Receive(data, size_read, data.Length - size_read, SocketFlags.None);
                     Thread.Sleep(200);
-                } while (TcpSocket.Available != 0);
+                } while (TcpSocket.Available != 0 && size_read < data.Length);
                 return size_read;
             }
             return 0;
@@ -181,7 +186,7 @@ namespace Common
                 {
                     size_read += TcpSocket.Receive(data, size_read, data.Length - size_read, SocketFlags.None);
                     Thread.Sleep(200);
-                } while (TcpSocket.Available != 0);
+                } while (TcpSocket.Available != 0 && size_read < data.Length);
                 return size_read;
             }
             return 0;
@@ -273,6 +278,7 @@ namespace Common
                 // fails, so a live link is reused.
                 if (TcpClient != null && TcpListener == null && !CheckConnected_() )
                 {                    
+                    tcpClient.Close();
                     tcpClient = new TcpClient(ip_adres, ip_port);                    
                 }
                 if (TcpSocket != null && !CheckConnected_())

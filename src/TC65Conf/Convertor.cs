@@ -92,8 +92,7 @@ namespace TC65Conf
                     {
                         // Encoding.Default is the system ANSI code page, so non-Latin text reads
                         // correctly only if the file uses that code page.
-                        StreamReader sr = new StreamReader(path, Encoding.Default);
-
+                        using (StreamReader sr = new StreamReader(path, Encoding.Default))
                         while (!sr.EndOfStream)
                         {
                             string line = sr.ReadLine();

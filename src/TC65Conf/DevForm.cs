@@ -115,7 +115,7 @@ namespace TC65Conf
 
         /// <summary>
         /// Shared handler for every editor control. A user change while browsing switches to edit
-        /// mode, and add mode stays add mode. Add and Delete stay disabled until the change is
+        /// mode (to add mode when no entry is selected), and add mode stays add mode. Add and Delete stay disabled until the change is
         /// saved or the selection changes.
         /// </summary>
         private void edName_TextChanged(object sender, EventArgs e)
@@ -125,7 +125,7 @@ namespace TC65Conf
 
             if ( mode == 0 )
             {
-                mode = 2;
+                mode = lbDev.SelectedIndex >= 0 ? 2 : 1;
             }
 
             btAdd.Enabled = false;

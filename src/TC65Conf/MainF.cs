@@ -202,6 +202,7 @@ namespace TC65Conf
                 if (hText != IntPtr.Zero)
                 {
                     string sText = Marshal.PtrToStringBSTR(hText);
+                    Marshal.FreeBSTR(hText);
                     log.AppendText(sText);
                 }
             }
@@ -887,14 +888,14 @@ namespace TC65Conf
 
         private void Upload(string path_jar, string path_jad)
         {
-            // переходим в obex-режим
-            if (!SetOBEXMode())
-            {
-                toLog("Ошибка перехода в OBEX режим (возможно на модеме работает мидлет, попробуйте его остановить)");
-                CloseObexAndPort();
-            }
             try
             {
+                // переходим в obex-режим
+                if (!SetOBEXMode())
+                {
+                    toLog("Ошибка перехода в OBEX режим (возможно на модеме работает мидлет, попробуйте его остановить)");
+                    return;
+                }
                 // если перешли в OBEX-режим просим список файлов
                 ObexClientSession s = CreateObexSession();
                 // Old files are deleted only on serial-to-modem links. A fresh listing then checks
@@ -1176,7 +1177,7 @@ namespace TC65Conf
                 MemoryStream s = new MemoryStream();
                 session.GetTo(s, logName, "txt");
                 string cur = "";
-                byte[] buffer = s.GetBuffer();
+                byte[] buffer = s.ToArray();
                 foreach (byte b in buffer)
                 {
                     // CR and LF both end a line and empty lines are dropped, so CRLF and LF logs
@@ -1191,6 +1192,10 @@ namespace TC65Conf
                         continue;
                     }
                     cur += (char)b;
+                }
+                if (cur != "")
+                {
+                    toTerminal(cur + "\r\n");
                 }
             }
             catch (Exception ex) { toLog("Ошибка работы OBEX: " + ex); }

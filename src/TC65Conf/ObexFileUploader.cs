@@ -48,9 +48,10 @@ namespace TC65Conf
             TimeSpan tsCur;
             ObexPutStream obex = null;
             FileStream f = null;
-            long procesedSize = 0, totalSize = GetTotalSize(wArgs.DownloadFiles);
+            long procesedSize = 0, totalSize = 0;
             try
             {
+                totalSize = GetTotalSize(wArgs.DownloadFiles);
                 int read;
                 string rFile;
                 foreach (string dFile in wArgs.DownloadFiles)
@@ -131,10 +132,11 @@ namespace TC65Conf
         {
             if (DialogResult != DialogResult.OK && Result == null)
             {
-                Result = new Exception("Отменено пользователем");
                 backgroundWorker.CancelAsync();
-                while (DialogResult != DialogResult.OK && Result == null)
-                    System.Threading.Thread.Sleep(100);
+                // The form stays open until the worker stops; RunWorkerCompleted then sets Result and closes it.
+                e.Cancel = backgroundWorker.IsBusy;
+                if (!e.Cancel)
+                    Result = new Exception("Отменено пользователем");
             }
         }
         //---------------------------------------------------------------------------

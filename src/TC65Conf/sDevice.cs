@@ -200,6 +200,7 @@ namespace TC65Conf
             catch (Exception ex)
             {
                 toLog("Ошибка закрытия подключения " + connection + ". \r\n " + ex);
+                CloseConnection(toLog);
                 return false;
             }
         }
@@ -220,7 +221,7 @@ namespace TC65Conf
                 {
                     case "Program close":
                         toLog("Мидлета закрыт");
-                        return false;
+                        return true;
                     default:
                         toLog("Ошибка выключения. \r\n Ответ от мидлета - " + msg);
                         return false;

@@ -256,6 +256,19 @@ namespace TC65Conf.Tests
             Assert.Equal("new jar body", File.ReadAllText(OnDevice("Meter.jar")));
             Assert.Equal("1", device.GetSetting("Userware/Autostart"));
             Assert.Equal("MIDlet-Name: Meter\r\n", File.ReadAllText(Path.Combine(midlet, "Meter.jad")));
+
+            // A cancelled upload keeps its window until the upload has stopped.
+            File.WriteAllBytes(Path.Combine(midlet, "Meter.jar"), new byte[1000000]);
+            bool busyAtClose = true;
+            Ui.Answer<FuturesSelect>(f => Ui.Click(f, "btPost"));
+            Ui.Answer<ObexFileUploader>(f =>
+            {
+                f.FormClosed += (s, e) => busyAtClose = Ui.Field<System.ComponentModel.BackgroundWorker>(f, "backgroundWorker").IsBusy;
+                Ui.Click(f, "btnCancel");
+            });
+            app.Call("btFirmware_Click");
+            Assert.Contains("Ошибка при копировании: Отменено пользователем", app.Log);
+            Assert.False(busyAtClose);
         }
     }
 }

@@ -19,6 +19,11 @@ namespace TC65Conf.Tests
         static void AddTcp(DevForm f, string name, string port)
         {
             Ui.Click(f, "btAdd");
+            EnterTcp(f, name, port);
+        }
+
+        static void EnterTcp(DevForm f, string name, string port)
+        {
             Ui.Field<TextBox>(f, "edName").Text = name;
             Ui.Field<ComboBox>(f, "cbConnectType").SelectedIndex = 2;
             Ui.Field<TextBox>(f, "edInfo").Text = "127.0.0.1";
@@ -43,16 +48,18 @@ namespace TC65Conf.Tests
                     Ui.AnswerMessageBox(DialogResult.Yes);
                     Ui.Click(f, "btDel");
                     Assert.False(Ui.Field<Button>(f, "btDel").Enabled);
+                    // With nothing selected, what is typed in the fields is saved as a new entry.
+                    EnterTcp(f, "third", "5003");
                     f.Close();
                 });
                 app.Click("btDev");
 
                 Assert.Contains("<devName>renamed</devName>", File.ReadAllText(App.ConfigPath));
-                var dev = Config.Instance.devList.Single();
+                var dev = Config.Instance.devList.First();
                 Assert.Equal("renamed", dev.devName);
                 Assert.IsType<NetworkConnection>(dev.connection);
                 Assert.Equal("127.0.0.1:5001", dev.connection.Name);
-                Assert.Equal(new[] { "renamed" }, Ui.Run(() => app.Field<ComboBox>("cbDevice").Items.Cast<object>().Select(o => o.ToString()).ToArray()));
+                Assert.Equal(new[] { "renamed", "third" }, Ui.Run(() => app.Field<ComboBox>("cbDevice").Items.Cast<object>().Select(o => o.ToString()).ToArray()));
             }
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Text;
@@ -24,6 +25,11 @@ namespace TC65Conf.Tests
                 Assert.Contains("Старт программы", app.Log);
                 string logFile = Path.Combine(MainF.logger.GetLogPath(), MainF.logger.GetLogName());
                 Assert.Contains("Старт программы", File.ReadAllText(logFile, Encoding.GetEncoding(1251)));
+                // Cleaning keeps the folders of the days asked for, today's among them.
+                Directory.CreateDirectory(MainF.logger.GetLogPath(DateTime.Today.AddDays(-3)));
+                MainF.logger.CleanLogs(1);
+                Assert.True(File.Exists(logFile));
+                Assert.False(Directory.Exists(MainF.logger.GetLogPath(DateTime.Today.AddDays(-3))));
             }
         }
     }
