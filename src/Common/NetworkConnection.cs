@@ -136,7 +136,8 @@ namespace Common
             {
                 TcpSocket.ReceiveTimeout = rtm;
                 // A size of -1 reads into the whole buffer from index 0, ignoring offset, and
-                // keeps reading while more bytes arrive within each 200 ms pause and the buffer has room.
+                // keeps reading while more bytes arrive within each 200 ms pause and the buffer
+                // has room.
                 if (size != -1)
                     return TcpSocket.Receive(data, offset, size, SocketFlags.None);
                 var size_read = 0;

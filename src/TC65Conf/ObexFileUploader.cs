@@ -133,7 +133,8 @@ namespace TC65Conf
             if (DialogResult != DialogResult.OK && Result == null)
             {
                 backgroundWorker.CancelAsync();
-                // The form stays open until the worker stops; RunWorkerCompleted then sets Result and closes it.
+                // The form stays open until the worker stops; RunWorkerCompleted then sets Result
+                // and closes it.
                 e.Cancel = backgroundWorker.IsBusy;
                 if (!e.Cancel)
                     Result = new Exception("Отменено пользователем");
