@@ -115,8 +115,8 @@ namespace TC65Conf
 
         /// <summary>
         /// Shared handler for every editor control. A user change while browsing switches to edit
-        /// mode (to add mode when no entry is selected), and add mode stays add mode. Add and Delete stay disabled until the change is
-        /// saved or the selection changes.
+        /// mode (to add mode when no entry is selected), and add mode stays add mode. Add and
+        /// Delete stay disabled until the change is saved or the selection changes.
         /// </summary>
         private void edName_TextChanged(object sender, EventArgs e)
         {
