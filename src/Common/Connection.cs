@@ -40,7 +40,7 @@ namespace Common
             set { active = value; }
         }
 
-        public int СonnectTryMax
+        public int ConnectTryMax
         {
             get { return connectTryMax; }
             set { connectTryMax = value; }

@@ -33,7 +33,7 @@ namespace Common
         int TTL { get; set; }
         int State { get; }
         bool Active { get; set; }
-        int СonnectTryMax { get; set; }
+        int ConnectTryMax { get; set; }
         ecLogger Logger { get; set; }
         bool CloseWhenReopen { get; set; }
         void Log(byte[] message, MsgType type, int direction);

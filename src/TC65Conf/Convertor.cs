@@ -501,14 +501,14 @@ namespace TC65Conf
                 case 1:
                     dev.connection = new ModemConnection(sDevice.conInfo, sDevice.comName.Replace("COM", ""), sDevice.baud, true, sDevice.tm, sDevice.tm);
                     dev.connection.ReOpenTm = 0;
-                    dev.connection.СonnectTryMax = 0;
+                    dev.connection.ConnectTryMax = 0;
                     break;
 
                 case 2:
                     // For TCP the form stores the port number in tm.
                     dev.connection = new NetworkConnection(sDevice.conInfo, sDevice.tm);
                     dev.connection.ReOpenTm = 0;
-                    dev.connection.СonnectTryMax = 0;
+                    dev.connection.ConnectTryMax = 0;
                     break;
             }
             return dev;
