@@ -186,17 +186,17 @@ namespace TC65Conf
         void toTerminal(string msg)
         {
             // The terminal thread cannot touch the log control directly. The text is sent as a
-            // BSTR through the synchronous SendMessage with private message 2020, and WndProc
-            // appends it on the UI thread.
-            SendMessage(MainHandle, 2020, Marshal.StringToBSTR(msg), System.IntPtr.Zero);
+            // BSTR through the synchronous SendMessage with the logger's message WM_ecLOGGER, and
+            // WndProc appends it on the UI thread.
+            SendMessage(MainHandle, ARM.ecLogger.WM_ecLOGGER, Marshal.StringToBSTR(msg), System.IntPtr.Zero);
         }
 
         [System.Security.Permissions.PermissionSetAttribute(System.Security.Permissions.SecurityAction.Demand, Name = "FullTrust")]
         protected override void WndProc(ref Message m)
         {
-            // Message 2020 is consumed here and never reaches base.WndProc. Any other use of that
+            // WM_ecLOGGER is consumed here and never reaches base.WndProc. Any other use of that
             // number would be swallowed too.
-            if (m.Msg == 2020)
+            if (m.Msg == ARM.ecLogger.WM_ecLOGGER)
             {
                 IntPtr hText = m.WParam;
                 if (hText != IntPtr.Zero)

@@ -70,9 +70,9 @@ namespace TC65Conf
                 // state.
                 connection.Close();
                 ARM.ecErrors result = connection.Open();
-                // Any non-zero ecErrors value counts as failure and goes through the catch, which
-                // closes the connection.
-                if (result != 0)
+                // Any ecErrors value but NO_ERRORS counts as failure and goes through the catch,
+                // which closes the connection.
+                if (result != ARM.ecErrors.NO_ERRORS)
                     throw new Exception(result.ToString());
 
                 toLog("Соединение открыто.");
