@@ -29,16 +29,16 @@ namespace Common
         /// </summary>
         public uint HandshakeTm = 35000;
 
-        public ModemConnection(string callString, string portNum, int boundRate, bool isActive)
-            : base(portNum, boundRate)
+        public ModemConnection(string callString, string portNum, int baudRate, bool isActive)
+            : base(portNum, baudRate)
         {
             TranslateCallString(callString);
             active = isActive;
             Name = "com" + portNum;
         }
 
-        public ModemConnection(string callString, string portNum, int boundRate, bool isActive, int writetm, int readtm)
-            : base(portNum, boundRate, writetm, readtm)
+        public ModemConnection(string callString, string portNum, int baudRate, bool isActive, int writetm, int readtm)
+            : base(portNum, baudRate, writetm, readtm)
         {
             TranslateCallString(callString);
             active = isActive;
@@ -137,7 +137,7 @@ namespace Common
                 port.Open();
                 String s = "";
                 bool findPattern = false;
-                int tryes = 0;
+                int tries = 0;
                 // Polls AT+COPS? every 5 s, up to 10 times (about 50 s plus the 10 s pause);
                 // "+COPS: 0," counts as registered.
                 do
@@ -158,9 +158,9 @@ namespace Common
                         findPattern = true;
                         break;
                     }
-                    tryes++;
+                    tries++;
                 }
-                while(tryes < 10);
+                while(tries < 10);
                 if(findPattern == false)
                     throw new Exception("Init error");
             }

@@ -41,22 +41,22 @@ namespace Common
             active = false;
         }
 
-        public Rs232Connection(string portNum, int boundRate)
+        public Rs232Connection(string portNum, int baudRate)
         {
-            InitPort(portNum, boundRate);
+            InitPort(portNum, baudRate);
         }
 
-        public Rs232Connection(string portNum, int boundRate, int writetm, int readtm)
+        public Rs232Connection(string portNum, int baudRate, int writetm, int readtm)
         {
             wtm = writetm;
             rtm = readtm;
-            InitPort(portNum, boundRate);
+            InitPort(portNum, baudRate);
         }
 
-        private void InitPort(string portNum, int boundRate)
+        private void InitPort(string portNum, int baudRate)
         {            
             port = new System.IO.Ports.SerialPort();
-            port.BaudRate = boundRate;
+            port.BaudRate = baudRate;
             port.PortName = "COM" + portNum;
             // 8 data bits, no parity, one stop bit, no handshake; DTR and RTS are held high.
             // ReceivedBytesThreshold keeps its default of 1: Mono throws on setting it.

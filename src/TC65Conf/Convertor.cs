@@ -515,10 +515,10 @@ namespace TC65Conf
         }
 
         /// <summary>
-        /// Codes 1..15 follow ascending speed, and unsupported rates give 0. Byte2Boud must stay
+        /// Codes 1..15 follow ascending speed, and unsupported rates give 0. Byte2Baud must stay
         /// the exact inverse of this table.
         /// </summary>
-        public static Byte Boud2Byte(Int32 i)
+        public static Byte Baud2Byte(Int32 i)
         {
             switch (i)
             {
@@ -556,7 +556,7 @@ namespace TC65Conf
             return 0;
         }
 
-        public static int Byte2Boud(byte b)
+        public static int Byte2Baud(byte b)
         {
             switch (b)
             {

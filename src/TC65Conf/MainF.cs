@@ -386,7 +386,7 @@ namespace TC65Conf
                     dr[1] = Convertor.ByteArray2Int(buf, r + 4);
                     dr[2] = buf[r + 8];
                     dr[3] = buf[r + 9];
-                    dr[4] = Convertor.Byte2Boud(buf[r + 10]);
+                    dr[4] = Convertor.Byte2Baud(buf[r + 10]);
                     dr[5] = buf[r + 11];
                     dr[6] = Convertor.ByteArray2Str(buf, r + 12, 10);
                 }
@@ -2090,7 +2090,7 @@ namespace TC65Conf
                     Convertor.Int2ByteArray(s, j + 4, (int)row[1]);
                     s[j + 8] = (byte)(row[2]);
                     s[j + 9] = (byte)(row[3]);
-                    s[j + 10] = Convertor.Boud2Byte((int)row[4]);
+                    s[j + 10] = Convertor.Baud2Byte((int)row[4]);
                     s[j + 11] = (byte)(row[5]);
                     Convertor.Str2ByteArray(s, j + 12, 10, (string)row[6]);
                 }
