@@ -19,7 +19,7 @@ namespace TC65Conf
             InitializeComponent();
             DialogResult = DialogResult.None;
             args = new BgWorkerArgs();
-            args.DownloadFiles = files;
+            args.UploadFiles = files;
             args.Session = s;
         }
         //---------------------------------------------------------------------------
@@ -48,19 +48,19 @@ namespace TC65Conf
             TimeSpan tsCur;
             ObexPutStream obex = null;
             FileStream f = null;
-            long procesedSize = 0, totalSize = 0;
+            long processedSize = 0, totalSize = 0;
             try
             {
-                totalSize = GetTotalSize(wArgs.DownloadFiles);
+                totalSize = GetTotalSize(wArgs.UploadFiles);
                 int read;
-                string rFile;
-                foreach (string dFile in wArgs.DownloadFiles)
+                string remoteFile;
+                foreach (string localFile in wArgs.UploadFiles)
                 {
-                    rFile = Path.GetFileName(dFile);
-                    f = new FileStream(dFile, FileMode.Open, FileAccess.Read);
-                    obex = wArgs.Session.Put(rFile, null, f.Length);
+                    remoteFile = Path.GetFileName(localFile);
+                    f = new FileStream(localFile, FileMode.Open, FileAccess.Read);
+                    obex = wArgs.Session.Put(remoteFile, null, f.Length);
 
-                    ReportProgressPosition(procesedSize, totalSize, Path.GetFileName(dFile));
+                    ReportProgressPosition(processedSize, totalSize, Path.GetFileName(localFile));
 
                     while (true)
                     {
@@ -77,18 +77,18 @@ namespace TC65Conf
                         System.Threading.Thread.Sleep(10);
                         obex.Write(bufRead, 0, read);
 
-                        procesedSize += read;
+                        processedSize += read;
 
                         tsCur = DateTime.Now - dtUpdate;
                         if (tsCur > tsUpdate)
                         {
-                            ReportProgressPosition(procesedSize, totalSize, string.Empty);
+                            ReportProgressPosition(processedSize, totalSize, string.Empty);
                             dtUpdate = DateTime.Now;
                         }
                     }
                     obex.Close();
                     f.Close();
-                    ReportProgressPosition(procesedSize, totalSize, string.Empty);
+                    ReportProgressPosition(processedSize, totalSize, string.Empty);
                 }
             }
             catch (Exception ex)
@@ -101,9 +101,9 @@ namespace TC65Conf
             }
         }
         //---------------------------------------------------------------------------
-        private void ReportProgressPosition(long procesedSize, long totalSize, string downloadFile)
+        private void ReportProgressPosition(long processedSize, long totalSize, string uploadFile)
         {
-            backgroundWorker.ReportProgress(totalSize > 0 ? (int)(100 * procesedSize / totalSize) : 100, downloadFile);
+            backgroundWorker.ReportProgress(totalSize > 0 ? (int)(100 * processedSize / totalSize) : 100, uploadFile);
         }
         //---------------------------------------------------------------------------
         private void backgroundWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -226,7 +226,7 @@ namespace TC65Conf
         //---------------------------------------------------------------------------
         private class BgWorkerArgs
         {
-            public string[] DownloadFiles;
+            public string[] UploadFiles;
             public ObexClientSession Session;
         }
         //---------------------------------------------------------------------------
