@@ -73,7 +73,7 @@ namespace TC65Conf
             edInfo.Top = 230;
         }
         
-        private void tmpNameCheck()
+        private void showConTypeFields()
         {
             // The index order COM, modem, TCP matches sDevice.conType and the switch in
             // Convertor.sDevice2Connection.
@@ -130,7 +130,7 @@ namespace TC65Conf
 
             btAdd.Enabled = false;
             btDel.Enabled = false;
-            tmpNameCheck();
+            showConTypeFields();
 
             // Save is enabled only when the fields this connection type needs are filled and the
             // timeout or TCP port parses as an integer.
@@ -193,7 +193,7 @@ namespace TC65Conf
                 noRefr = false;
             }
             
-            tmpNameCheck();
+            showConTypeFields();
             mode = 0;
             btSave.Enabled = false;
             btAdd.Enabled = true;
@@ -311,11 +311,11 @@ namespace TC65Conf
                     int.TryParse(edTm.Text, out devInfo.tm);
                     // Captured before refreshDevList, which rebuilds the list and loses the
                     // selection.
-                    int tmpp = lbDev.SelectedIndex;
-                    Config.Instance.devList[tmpp] = devInfo;
+                    int selIndex = lbDev.SelectedIndex;
+                    Config.Instance.devList[selIndex] = devInfo;
 
                     refreshDevList();
-                    lbDev.SelectedIndex = tmpp;
+                    lbDev.SelectedIndex = selIndex;
                 }
             mode = 0;
             btAdd.Enabled = true;
