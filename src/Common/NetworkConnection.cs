@@ -115,7 +115,7 @@ namespace Common
             }
         }
 
-        public bool CheckConnected_() {
+        public bool IsConnected() {
             try
             {
                 CheckConnected();
@@ -277,12 +277,12 @@ namespace Common
             {
                 // Reconnects by making a fresh client only in client mode and only when the probe
                 // fails, so a live link is reused.
-                if (TcpClient != null && TcpListener == null && !CheckConnected_() )
+                if (TcpClient != null && TcpListener == null && !IsConnected() )
                 {                    
                     tcpClient.Close();
                     tcpClient = new TcpClient(ip_adres, ip_port);                    
                 }
-                if (TcpSocket != null && !CheckConnected_())
+                if (TcpSocket != null && !IsConnected())
                 {
                     TcpSocket.Connect(TcpSocket.RemoteEndPoint);
                 }

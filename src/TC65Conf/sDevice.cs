@@ -121,14 +121,14 @@ namespace TC65Conf
                         string msg;
 
                         
-                        char[] CHR = new char[] { 'm' };
+                        char[] menuCommand = new char[] { 'm' };
                         // An Rs232Connection is woken with "m", and every other connection type
                         // with "menu".
                         if (connection.GetType() != typeof(Rs232Connection))
                         {
-                            CHR = new char[] { 'm', 'e', 'n', 'u' };
+                            menuCommand = new char[] { 'm', 'e', 'n', 'u' };
                         }
-                        connection.Write(CHR, 0, CHR.Length);
+                        connection.Write(menuCommand, 0, menuCommand.Length);
 
                         // Starting at j = 3 with j-- >= 0 allows at most four ReadLine attempts.
                         int j = 3;
