@@ -325,8 +325,7 @@ namespace ARM
         }
         public string GetLogPath(DateTime dt)
         {
-            string dtNow = Path.GetFullPath(LogDir + Path.DirectorySeparatorChar + dt.ToString("yyyyMMdd"));
-            return dtNow;
+            return Path.GetFullPath(LogDir + Path.DirectorySeparatorChar + dt.ToString("yyyyMMdd"));
         }
 
         public string GetCommonLogName()

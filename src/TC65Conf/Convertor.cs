@@ -441,8 +441,7 @@ namespace TC65Conf
         /// </summary>
         public static UInt16 ByteArray2Short(byte[] b, int start)
         {
-            UInt16 res = (UInt16)((b[start]) << 8 | (b[start + 1] & 0xff));
-            return res;
+            return (UInt16)((b[start]) << 8 | (b[start + 1] & 0xff));
         }
 
         public static UInt64 ByteArray2ULong(byte[] b, int start)
@@ -490,7 +489,7 @@ namespace TC65Conf
             dev.tm = sDevice.tm;
             dev.type = sDevice.type;
 
-            switch ( (int)sDevice.conType)
+            switch (sDevice.conType)
             {
                 case 0:
                     // Port names lose their "COM" prefix, so "COM3" becomes "3". tm is passed for

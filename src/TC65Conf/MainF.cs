@@ -442,10 +442,9 @@ namespace TC65Conf
             // beyond the records. For t_task, len 46 means 48 bytes are read and 46 / 23 gives 2
             // records.
             byte[] buffer = ReadBlock(len + 2);
-            int rcvd = buffer.Length;
             // ReadBlock stops early when the connection returns no bytes, so a short buffer means
             // the reply was cut off. No table rows are loaded in that case.
-            if (rcvd != len + 2)
+            if (buffer.Length != len + 2)
             {
                 toLog("Ошибка чтения таблицы " + tabname);
                 return false;
@@ -858,8 +857,7 @@ namespace TC65Conf
             // case the next line is taken as the result.
             if (ret == cmd || string.IsNullOrEmpty(ret.Trim()))
             {
-                ret = curDev.connection.ReadLine_trimRN();
-                return ret;
+                return curDev.connection.ReadLine_trimRN();
             }
 
             return ret;

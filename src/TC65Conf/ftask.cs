@@ -94,7 +94,7 @@ namespace TC65Conf
                 }
                 else
                 {
-                    cbActive.Checked = row[2].ToString() == "1" ? true : false;
+                    cbActive.Checked = row[2].ToString() == "1";
                 }
                 edStartTime.Text = Convertor.Long2DateTime((UInt64)(int)row[3]).ToString("HH:mm");
                 edStopTime.Text = Convertor.Long2DateTime((UInt64)(int)row[4]).ToString("HH:mm");
