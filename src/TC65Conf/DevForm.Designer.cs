@@ -20,8 +20,8 @@ namespace TC65Conf
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DevForm));
             this.label3 = new System.Windows.Forms.Label();
             this.cbConnectType = new System.Windows.Forms.ComboBox();
-            this.l2 = new System.Windows.Forms.Label();
-            this.l1 = new System.Windows.Forms.Label();
+            this.lBaud = new System.Windows.Forms.Label();
+            this.lPort = new System.Windows.Forms.Label();
             this.cbBaudRate = new System.Windows.Forms.ComboBox();
             this.cbPort = new System.Windows.Forms.ComboBox();
             this.lInfo = new System.Windows.Forms.Label();
@@ -58,23 +58,23 @@ namespace TC65Conf
             this.cbConnectType.TabIndex = 1;
             this.cbConnectType.SelectedIndexChanged += new System.EventHandler(this.edName_TextChanged);
             // 
-            // l2
+            // lBaud
             // 
-            this.l2.AutoSize = true;
-            this.l2.Location = new System.Drawing.Point(166, 132);
-            this.l2.Name = "l2";
-            this.l2.Size = new System.Drawing.Size(55, 13);
-            this.l2.TabIndex = 11;
-            this.l2.Text = "Скорость";
+            this.lBaud.AutoSize = true;
+            this.lBaud.Location = new System.Drawing.Point(166, 132);
+            this.lBaud.Name = "lBaud";
+            this.lBaud.Size = new System.Drawing.Size(55, 13);
+            this.lBaud.TabIndex = 11;
+            this.lBaud.Text = "Скорость";
             // 
-            // l1
+            // lPort
             // 
-            this.l1.AutoSize = true;
-            this.l1.Location = new System.Drawing.Point(166, 91);
-            this.l1.Name = "l1";
-            this.l1.Size = new System.Drawing.Size(32, 13);
-            this.l1.TabIndex = 10;
-            this.l1.Text = "Порт";
+            this.lPort.AutoSize = true;
+            this.lPort.Location = new System.Drawing.Point(166, 91);
+            this.lPort.Name = "lPort";
+            this.lPort.Size = new System.Drawing.Size(32, 13);
+            this.lPort.TabIndex = 10;
+            this.lPort.Text = "Порт";
             // 
             // cbBaudRate
             // 
@@ -249,8 +249,8 @@ namespace TC65Conf
             this.Controls.Add(this.lInfo);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.cbConnectType);
-            this.Controls.Add(this.l2);
-            this.Controls.Add(this.l1);
+            this.Controls.Add(this.lBaud);
+            this.Controls.Add(this.lPort);
             this.Controls.Add(this.cbBaudRate);
             this.Controls.Add(this.cbPort);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
@@ -269,8 +269,8 @@ namespace TC65Conf
 
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.ComboBox cbConnectType;
-        private System.Windows.Forms.Label l2;
-        private System.Windows.Forms.Label l1;
+        private System.Windows.Forms.Label lBaud;
+        private System.Windows.Forms.Label lPort;
         private System.Windows.Forms.ComboBox cbBaudRate;
         private System.Windows.Forms.ComboBox cbPort;
         private System.Windows.Forms.Label lInfo;

@@ -61,9 +61,9 @@ namespace TC65Conf
         /// </summary>
         private void setDefState()
         {
-            l1.Visible = true;
+            lPort.Visible = true;
             cbPort.Visible = true;
-            l2.Visible = true;
+            lBaud.Visible = true;
             cbBaudRate.Visible = true;
             lInfo.Visible = true;
             edInfo.Visible = true;
@@ -96,18 +96,18 @@ namespace TC65Conf
                 case 2:
                     // TCP has no port or baud rate. The info field holds the IP address and the
                     // timeout field holds the port number.
-                    l1.Visible      = false;
+                    lPort.Visible   = false;
                     cbPort.Visible  = false;
-                    l2.Visible      = false;
+                    lBaud.Visible   = false;
                     cbBaudRate.Visible = false;
                     lInfo.Visible   = true;
                     edInfo.Visible  = true;
                     lInfo.Text = "IP адрес";
                     lTm.Text = "Порт";
 
-                    lTm.Top = l2.Top;
+                    lTm.Top = lBaud.Top;
                     edTm.Top = cbBaudRate.Top;
-                    lInfo.Top = l1.Top;
+                    lInfo.Top = lPort.Top;
                     edInfo.Top = cbPort.Top;
                     break;
             }
