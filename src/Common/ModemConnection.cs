@@ -161,7 +161,7 @@ namespace Common
                     tries++;
                 }
                 while(tries < 10);
-                if(findPattern == false)
+                if(!findPattern)
                     throw new Exception("Init error");
             }
             catch(Exception e)

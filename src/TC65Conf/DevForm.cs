@@ -120,7 +120,7 @@ namespace TC65Conf
         /// </summary>
         private void edName_TextChanged(object sender, EventArgs e)
         {
-            if (noRefr == true)
+            if (noRefr)
                 return;
 
             if ( mode == 0 )
